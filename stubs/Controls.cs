@@ -61,7 +61,7 @@ namespace System.Windows.Controls
     {
     }
 
-    /// <summary>IsChecked starts false; a tap toggles it, but only checks a radio button.</summary>
+    /// <summary>IsChecked starts false; a tap toggles it.</summary>
     public class ToggleButton : ButtonBase
     {
         private bool? isChecked = false;
@@ -81,9 +81,14 @@ namespace System.Windows.Controls
         {
         }
 
+        protected virtual void OnToggle()
+        {
+            IsChecked = IsChecked != true;
+        }
+
         public override void Tap()
         {
-            IsChecked = this is RadioButton || IsChecked != true;
+            OnToggle();
             base.Tap();
         }
     }
@@ -92,10 +97,15 @@ namespace System.Windows.Controls
     {
     }
 
-    /// <summary>Checking one unchecks the others of its group beside it.</summary>
+    /// <summary>A tap only checks it; checking one unchecks the others of its group beside it.</summary>
     public class RadioButton : ToggleButton
     {
         public string GroupName { get; set; }
+
+        protected override void OnToggle()
+        {
+            IsChecked = true;
+        }
 
         protected override void OnChecked()
         {

@@ -74,12 +74,11 @@ namespace Game1.Tests
         [Fact]
         public void RememberedNameIsStoredAndScoresTheNextGame()
         {
-            Host("tap Options", "tap Remember my name", "type textBox1 Zoe", "back", "back");
-            Assert.Equal("Zoe", Storage["userName"]);
-
-            string output = Host("tap Play", "wait 5", "tap Options");
-
+            Host("tap Options", "tap Remember my name", "type textBox1 Zoe", "back", "tap Play", "wait 5", "back");
             Assert.StartsWith("Zoe:", (string)Storage["userData"]);
+
+            string output = Host("tap Options");
+
             Assert.Contains("textBox1: [Zoe]", output);
             Assert.Contains("(x) Remember my name", output);
         }
