@@ -99,7 +99,7 @@ namespace PhoneHost
         private static void Print(PhoneApplicationPage page)
         {
             Console.WriteLine("== " + page.GetType().Name + " ==");
-            Print((FrameworkElement)page);
+            PrintElement(page);
             if (page.ApplicationBar != null)
                 foreach (ApplicationBarIconButton button in page.ApplicationBar.Buttons)
                     Console.WriteLine("  appbar <" + button.Text + ">");
@@ -110,7 +110,7 @@ namespace PhoneHost
                         Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  sprite {0} at ({1:0}, {2:0})", sprite.Key.Name, sprite.Value.X, sprite.Value.Y));
         }
 
-        private static void Print(FrameworkElement element)
+        private static void PrintElement(FrameworkElement element)
         {
             if (element is ListBox)
             {
@@ -127,7 +127,7 @@ namespace PhoneHost
             else if (element is ButtonBase)
                 Console.WriteLine("  <" + ((ButtonBase)element).Content + ">");
             foreach (FrameworkElement child in element.LogicalChildren)
-                Print(child);
+                PrintElement(child);
         }
     }
 }
