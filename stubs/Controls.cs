@@ -179,7 +179,7 @@ namespace System.Windows.Controls
                 return;
             foreach (object item in itemsSource)
             {
-                FrameworkElement view = ItemTemplate != null ? (FrameworkElement)ItemTemplate.LoadContent() : new TextBlock { Text = item.ToString() };
+                var view = (FrameworkElement)ItemTemplate.LoadContent();
                 view.DataContext = item;
                 ItemViews.Add(view);
             }

@@ -7,21 +7,17 @@ namespace System.Windows.Navigation
 {
     public class NavigationEventArgs : EventArgs
     {
-        public NavigationEventArgs(object content, Uri uri)
+        public NavigationEventArgs(object content)
         {
             Content = content;
-            Uri = uri;
         }
 
         public object Content { get; private set; }
-        public Uri Uri { get; private set; }
     }
 
     public class NavigationFailedEventArgs : EventArgs
     {
         public Exception Exception { get; set; }
-        public bool Handled { get; set; }
-        public Uri Uri { get; set; }
     }
 
     public class NavigationService

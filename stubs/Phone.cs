@@ -37,13 +37,13 @@ namespace Microsoft.Phone.Controls
             XElement xaml = XamlLoader.Read(assembly, source.OriginalString);
             if (xaml == null)
             {
-                NavigationFailed?.Invoke(this, new NavigationFailedEventArgs { Uri = source, Exception = new InvalidOperationException("No page at " + source) });
+                NavigationFailed?.Invoke(this, new NavigationFailedEventArgs { Exception = new InvalidOperationException("No page at " + source) });
                 return false;
             }
             object page = Activator.CreateInstance(assembly.GetType((string)xaml.Attribute(XamlLoader.X + "Class")));
             if (current != null)
                 backStack.Push(current);
-            Show(new NavigationEventArgs(page, source));
+            Show(new NavigationEventArgs(page));
             return true;
         }
 

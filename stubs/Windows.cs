@@ -51,8 +51,6 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public Exception ExceptionObject { get; set; }
-        public bool Handled { get; set; }
     }
 
     public class RoutedEventArgs : EventArgs
