@@ -143,6 +143,7 @@ namespace Game1
         {
             // Stop the timer
             timer.Stop();
+            spriteBatch.Dispose();
             SharedGraphicsDeviceManager.Current.GraphicsDevice.SetSharingMode(false);
 
             base.OnNavigatedFrom(e);

@@ -180,10 +180,11 @@ namespace Microsoft.Xna.Framework.Graphics
         }
     }
 
-    public class SpriteBatch
+    public class SpriteBatch : IDisposable
     {
         private readonly GraphicsDevice graphicsDevice;
         private bool begun;
+        private bool disposed;
 
         public SpriteBatch(GraphicsDevice graphicsDevice)
         {
@@ -201,12 +202,19 @@ namespace Microsoft.Xna.Framework.Graphics
                 throw new ArgumentNullException("texture");
             if (!begun)
                 throw new InvalidOperationException("Begin must be called before Draw.");
+            if (disposed)
+                throw new ObjectDisposedException("SpriteBatch");
             graphicsDevice.LastFrame.Add(new KeyValuePair<Texture2D, Vector2>(texture, position));
         }
 
         public void End()
         {
             begun = false;
+        }
+
+        public void Dispose()
+        {
+            disposed = true;
         }
     }
 }

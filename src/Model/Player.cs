@@ -5,10 +5,9 @@ using System.Windows;
 namespace Game1.Model
 {
     /// <summary>
-    /// High-score entry. It has PropertyChanged but does not declare INotifyPropertyChanged, so
-    /// bindings may not listen to it.
+    /// High-score entry; bindings listen to its PropertyChanged.
     /// </summary>
-    public class Player
+    public class Player : INotifyPropertyChanged
     {
         private int _id;
         private string _name;
