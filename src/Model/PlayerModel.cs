@@ -100,7 +100,7 @@ namespace Game1.Model
                     {
                         if (startJumpCount + 0.8f < PlayerJumpSpeed)
                         {
-                            startJumpCount += (float)0.8;
+                            startJumpCount += 0.8f;
                         }
 
                         PlayerPosition.X += (PlayerJumpSpeed - startJumpCount);
@@ -117,7 +117,7 @@ namespace Game1.Model
                     {
                         if (startJumpCount + 1.8f < PlayerJumpSpeed)
                         {
-                            startJumpCount += (float)1.8;
+                            startJumpCount += 1.8f;
                         }
 
                         PlayerPosition.X += (PlayerJumpSpeed - startJumpCount);
