@@ -22,10 +22,10 @@ namespace Game1
             //ODCZYT 
             if (IsolatedStorageSettings.ApplicationSettings.Contains("userData"))
             {
-                String Test;
-                Test = IsolatedStorageSettings.ApplicationSettings["userData"] as string;
-                app.rawPlayersData = Test;
-                app.LoadFromString(Test);
+                String rawPlayersData;
+                rawPlayersData = IsolatedStorageSettings.ApplicationSettings["userData"] as string;
+                app.rawPlayersData = rawPlayersData;
+                app.LoadFromString(rawPlayersData);
             }
             // The name exists in settings only if the player ticked the remember box on the
             // options page; otherwise playerName stays null.
